@@ -198,6 +198,13 @@ namespace ZalveVex.Ofx
 	};
 
 	[Serializable()]
+	public enum LanguageEnum : int
+	{	FRE,
+		FRA,
+		ENG
+	}
+
+	[Serializable()]
 	public enum ORIGCURRENCY_CURRENCYChoiceType : int
 	{	ORIGCURRENCY,
 		CURRENCY

@@ -57,6 +57,119 @@ namespace ZalveVex.Ofx
 
 
     [Serializable]
+    public class SignonResponse
+    {
+        private Status sTATUSField;
+        private string dTSERVERField;
+        private LanguageEnum lANGUAGEField;
+        private string dTPROFUPField;
+        private string dTACCTUPField;
+
+        /// <remarks/>
+        public Status STATUS
+        {
+            get
+            {
+                return this.sTATUSField;
+            }
+            set
+            {
+                this.sTATUSField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string DTSERVER
+        {
+            get
+            {
+                return this.dTSERVERField;
+            }
+            set
+            {
+                this.dTSERVERField = value;
+            }
+        }
+
+        /// <remarks/>
+        public LanguageEnum LANGUAGE
+        {
+            get
+            {
+                return this.lANGUAGEField;
+            }
+            set
+            {
+                this.lANGUAGEField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string DTPROFUP
+        {
+            get
+            {
+                return this.dTPROFUPField;
+            }
+            set
+            {
+                this.dTPROFUPField = value;
+            }
+        }
+
+        /// <remarks/>
+        public string DTACCTUP
+        {
+            get
+            {
+                return this.dTACCTUPField;
+            }
+            set
+            {
+                this.dTACCTUPField = value;
+            }
+        }
+
+        /// <summary>
+        /// Reads the SONRS lines until "/SONRS" or the end of the stream.
+        /// </summary>
+        public void ReadOfx(System.IO.TextReader rstr)
+        {
+            bool end = false;
+            string line;
+
+            while (rstr.Peek() != -1 && !end)
+            {
+                line = rstr.ReadLine().Trim();
+                System.Text.RegularExpressions.Match m = Tools.rx.Match(line);
+                if (m.Success == true)
+                {
+                    switch (m.Groups["code"].Value)
+                    {
+                        case "/SONRS": end = true;
+                            break;
+                        case "STATUS":
+                            if (STATUS == null)
+                                STATUS = new Status();
+                            STATUS.ReadOfx(rstr);
+                            break;
+                        case "DTSERVER": DTSERVER = m.Groups["value"].Value;
+                            break;
+                        case "LANGUAGE": LANGUAGE = Tools.StringToLanEnum(m.Groups["value"].Value);
+                            break;
+                        case "DTPROFUP": DTPROFUP = m.Groups["value"].Value;
+                            break;
+                        case "DTACCTUP": DTACCTUP = m.Groups["value"].Value;
+                            break;
+                        default:
+                            break;
+                    }
+                }
+            }
+        }
+    }
+
+    [Serializable]
     public class Status
     {
         private int cODEField;

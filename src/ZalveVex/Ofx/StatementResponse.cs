@@ -105,6 +105,129 @@ namespace ZalveVex.Ofx
 	}
 
 	[Serializable()]
+	public class BankAccount : AbstractAccount
+	{
+		private string bANKIDField;
+
+		private string bRANCHIDField;
+
+		private string aCCTIDField;
+
+		private AccountEnum aCCTTYPEField;
+
+		public string BANKID {
+			get {
+				return this.bANKIDField;
+			}
+			set {
+				this.bANKIDField = value;
+			}
+		}
+
+		public string BRANCHID {
+			get {
+				return this.bRANCHIDField;
+			}
+			set {
+				this.bRANCHIDField = value;
+			}
+		}
+
+		public string ACCTID {
+			get {
+				return this.aCCTIDField;
+			}
+			set {
+				this.aCCTIDField = value;
+			}
+		}
+
+		public AccountEnum ACCTTYPE {
+			get {
+				return this.aCCTTYPEField;
+			}
+			set {
+				this.aCCTTYPEField = value;
+			}
+		}
+
+		public void ReadOfx(TextReader rstr)
+		{
+			bool fin=false;
+
+			while (rstr.Peek()!=-1 && (!fin))
+			{
+				string strLine=rstr.ReadLine().Trim();
+				Match m=Tools.rx.Match(strLine);
+
+				if (m.Success)
+					switch (m.Groups["code"].Value)
+					{
+						case("/BANKACCTFROM"):
+							fin=true;
+							break;
+						case("BANKID"):
+							BANKID = m.Groups["value"].Value;
+							break;
+						case("BRANCHID"):
+							BRANCHID = m.Groups["value"].Value;
+							break;
+						case("ACCTID"):
+							ACCTID = m.Groups["value"].Value;
+							break;
+						case("ACCTTYPE"):
+							ACCTTYPE = Tools.StringToAccEnum(m.Groups["value"].Value);
+							break;
+					}
+			}
+		}
+
+		/// <summary>
+		/// Reads the OFC account block, where ACCTTYPE is the number OfcSerializer writes.
+		/// </summary>
+		public void ReadOfc(TextReader rstr)
+		{
+			bool fin=false;
+
+			while (rstr.Peek()!=-1 && (!fin))
+			{
+				string strLine=rstr.ReadLine().Trim();
+				Match m=Tools.rx.Match(strLine);
+
+				if (m.Success)
+					switch (m.Groups["code"].Value)
+					{
+						case("/ACCTFROM"):
+							fin=true;
+							break;
+						case("BANKID"):
+							BANKID = m.Groups["value"].Value;
+							break;
+						case("BRANCHID"):
+							BRANCHID = m.Groups["value"].Value;
+							break;
+						case("ACCTID"):
+							ACCTID = m.Groups["value"].Value;
+							break;
+						case("ACCTTYPE"):
+							switch (m.Groups["value"].Value)
+							{
+								case "1": ACCTTYPE = AccountEnum.SAVINGS;
+									break;
+								case "3": ACCTTYPE = AccountEnum.MONEYMRKT;
+									break;
+								case "4": ACCTTYPE = AccountEnum.CREDITLINE;
+									break;
+								default: ACCTTYPE = AccountEnum.CHECKING;
+									break;
+							}
+							break;
+					}
+			}
+		}
+	}
+
+	[Serializable()]
 	public class Payee
 	{
 		

@@ -169,10 +169,7 @@ namespace ZalveVex.OfxConfig
 
             XmlSerializer serializer = new XmlSerializer(typeof(CONFIG));
             serializer.Serialize(writer, oCONFIG);
-            // The stream is closed directly, not through the StreamWriter. Nothing flushes the
-            // writer's buffer first, so the tail of the XML may still be in the buffer at this
-            // point.
-            OutStream.Close();
+            writer.Close();
 
         }
 
