@@ -298,9 +298,7 @@ namespace MnyBank
             if (this.language.Equals("")) { this.language = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName; }
             this.mainFormWidth = (int)costumekey.GetValue("Width", 392);
             this.mainFormHeight = (int)costumekey.GetValue("Height", 300);
-            // This reads "WindowsState", but SaveSettings writes "WindowState". A saved state is
-            // therefore not read back, and "Normal" is used.
-            this.windowsState = (string)costumekey.GetValue("WindowsState", "Normal");
+            this.windowsState = (string)costumekey.GetValue("WindowState", "Normal");
 
             strValue = (string)costumekey.GetValue("RunIE", "N");
             // Only the exact string "O" counts as true. Any other stored text reads as false.
@@ -615,7 +613,6 @@ namespace MnyBank
             costumekey.SetValue("Height", this.mainFormHeight);
             costumekey.SetValue("X", this.mainFormX);
             costumekey.SetValue("Y", this.mainFormY);
-            // Written under "WindowState", a different name from the one the constructor reads.
             costumekey.SetValue("WindowState", this.windowsState);
             costumekey.SetValue("OpenDir", this.openDir);
             costumekey.SetValue("SaveDir", this.saveDir);

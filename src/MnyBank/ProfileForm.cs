@@ -377,7 +377,7 @@ namespace MnyBank
 			System.Resources.ResourceManager localResources= new System.Resources.ResourceManager("Local."+lang, Assembly.GetExecutingAssembly());
 
 			this.buttonSave.Text = (string) localResources.GetObject("ProfileForm.buttonSave.Text");
-			this.label4.Text = (string) localResources.GetObject("ProfileForm.label4.Text ");
+			this.label4.Text = (string) localResources.GetObject("ProfileForm.label4.Text");
 			this.buttonCancel.Text = (string) localResources.GetObject("ProfileForm.buttonCancel.Text");
 			this.label1.Text = (string) localResources.GetObject("ProfileForm.label1.Text");
 			this.label2.Text = (string) localResources.GetObject("ProfileForm.label2.Text");

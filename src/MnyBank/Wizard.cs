@@ -240,7 +240,7 @@ namespace MnyBank
 			if (settings.RunIE == true)
 			{label1.Text += (string)res.GetObject("Wizard.RunIEO.Text");}
 			else
-			{label1.Text += (string)res.GetObject("Wizard.RunIEO.Text");}
+			{label1.Text += (string)res.GetObject("Wizard.RunIEN.Text");}
 			if (settings.RunMny == true)
 			{label1.Text += (string)res.GetObject("Wizard.RunMnyO.Text");}
 			else
