@@ -164,8 +164,6 @@ namespace Setup.Tools
 			message="";
 			System.Xml.XmlValidatingReader reader;
 			reader = new XmlValidatingReader(rxml);
-			// With no resolver, external references in the document are not fetched.
-			reader.XmlResolver = null;
 			reader.ValidationType = ValidationType.Schema;
 			reader.Schemas.Add(null, rxsd, null);
 
