@@ -45,7 +45,16 @@ namespace MnyBank.Tests
 					{
 						timer.Stop();
 						timer.Dispose();
-						answer(form);
+						try
+						{
+							answer(form);
+						}
+						catch (Exception e)
+						{
+							// A failed answer closes the dialog, so the test fails instead of hanging.
+							Console.WriteLine(e);
+							form.Close();
+						}
 						return;
 					}
 				}
