@@ -895,7 +895,7 @@ namespace MnyBank
 
             // Archiving is skipped when the path is empty or the .mdb file is gone. The file is
             // not recreated here.
-            if (!pgmSettings.Archive.Equals("") && File.Exists(pgmSettings.Archive))
+            if (!pgmSettings.Archive.Equals("") && File.Exists(pgmSettings.Archive) && myOfx.WriteDb)
             {
                 myOfx.DbConnection(pgmSettings.Archive);
                 if (!quiet) { myForm.Label1.Text += "\nEcriture dans l'archive " + pgmSettings.Archive + "\n"; myForm.Label1.Refresh(); }
