@@ -751,7 +751,7 @@ namespace MnyBank
 			// The time parts are not zero-padded. For example, 14:05:09.042 gives "A145942".
 			// Different times can therefore give the same name, and the loop appends "0" until it
 			// is unused, as in "A1459420.xml".
-			path = path + "\\A" + System.DateTime.Now.Hour + System.DateTime.Now.Minute +System.DateTime.Now.Second + System.DateTime.Now.Millisecond ;
+			path = path + Path.DirectorySeparatorChar + "A" + System.DateTime.Now.Hour + System.DateTime.Now.Minute +System.DateTime.Now.Second + System.DateTime.Now.Millisecond ;
 			while ( System.IO.File.Exists(path+"."+ext) ) path += "0";
 			path = path + "." + ext;
 
