@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -32,6 +33,13 @@ namespace MnyBank.Tests
 			Call(form, handler, null, EventArgs.Empty);
 		}
 
+		/// <summary>Clicks a toolbar button of the editors (Save is 0, Cancel is 1).</summary>
+		public static void ClickToolBar(Form form, int button)
+		{
+			ToolBar toolBar = Get<ToolBar>(form, "toolBar1");
+			Call(form, "ToolBar1ButtonClick", toolBar, new ToolBarButtonClickEventArgs(toolBar.Buttons[button]));
+		}
+
 		/// <summary>Answers the next modal dialog that opens while the caller blocks in it.</summary>
 		public static void WhenDialogShows(Action<Form> answer)
 		{
@@ -39,7 +47,8 @@ namespace MnyBank.Tests
 			timer.Interval = 300;
 			timer.Tick += delegate
 			{
-				foreach (Form form in Application.OpenForms)
+				// The topmost modal form: the last one opened.
+				foreach (Form form in Application.OpenForms.Cast<Form>().Reverse())
 				{
 					if (form.Modal && form.Visible)
 					{
