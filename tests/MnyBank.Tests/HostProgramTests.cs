@@ -10,7 +10,7 @@ using OfxTools = ZalveVex.Ofx.Tools;
 namespace MnyBank.Tests
 {
 	/// <summary>
-	/// The ->Money and IExplorer steps, with the importer and browser stand-ins of stubs/bin found
+	/// The ->Money and IExplorer steps, with the importer and browser stand-ins of stubs/programs found
 	/// through the registry entry and PATH, as the README sets them up.
 	/// </summary>
 	public class HostProgramTests : IDisposable
@@ -20,9 +20,9 @@ namespace MnyBank.Tests
 		public HostProgramTests()
 		{
 			string stubs = AppDomain.CurrentDomain.BaseDirectory;
-			while (!Directory.Exists(Path.Combine(stubs, "stubs", "bin")))
+			while (!Directory.Exists(Path.Combine(stubs, "stubs", "programs")))
 				stubs = Path.GetDirectoryName(stubs.TrimEnd('/'));
-			stubs = Path.Combine(stubs, "stubs", "bin");
+			stubs = Path.Combine(stubs, "stubs", "programs");
 			if (!Environment.GetEnvironmentVariable("PATH").StartsWith(stubs))
 				Environment.SetEnvironmentVariable("PATH", stubs + ":" + Environment.GetEnvironmentVariable("PATH"));
 			Environment.SetEnvironmentVariable("MNYIMPRT_DIR", Path.Combine(records, "mnyimprt"));
