@@ -411,6 +411,14 @@ namespace ZalveVex.Ofx {
             return new STMTTRNDataTable();
         }
         
+        protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
+            return new STMTTRNRow(builder);
+        }
+        
+        protected override global::System.Type GetRowType() {
+            return typeof(STMTTRNRow);
+        }
+        
         protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
             base.OnRowChanged(e);
             if ((this.STMTTRNRowChangedEvent != null)) {
