@@ -98,6 +98,14 @@ namespace MnyBank.Tests
 			form.AcceptButton.PerformClick();
 		}
 
+		/// <summary>The main window as Main makes it, with the settings saved so far.</summary>
+		public static MnyBank.MainForm OpenWindow(params string[] args)
+		{
+			MnyBank.MainForm form = new MnyBank.MainForm(new Setup.Tools.CmdArgs(args), new MnyBank.Settings());
+			form.Show();
+			return form;
+		}
+
 		public static string UserFolder
 		{
 			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "MnyBank"); }

@@ -58,20 +58,13 @@ namespace MnyBank.Tests
 			return tool == "mnyimprt" ? Path.Combine(records, tool, Path.GetFileName(recorded)) : recorded;
 		}
 
-		MainForm OpenWindow()
-		{
-			MainForm form = new MainForm(new CmdArgs(new[] { Gui.Arg("bank.ofx") }), new Settings());
-			form.Show();
-			return form;
-		}
-
 		[Fact]
 		public void MoneyButtonHandsOfx2To14AndOfx1To12()
 		{
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
 			InstallMoney("14.0");
-			MainForm form = OpenWindow();
+			MainForm form = Gui.OpenWindow(Gui.Arg("bank.ofx"));
 			Assert.True(Gui.Get<Button>(form, "buttonMoney").Visible);
 			Gui.Click(form, "ButtonMoneyClick");
 			form.Close();
@@ -81,7 +74,7 @@ namespace MnyBank.Tests
 
 			Directory.Delete(records, true);
 			InstallMoney("12.0");
-			form = OpenWindow();
+			form = Gui.OpenWindow(Gui.Arg("bank.ofx"));
 			Gui.Click(form, "ButtonMoneyClick");
 			form.Close();
 			imported = Recorded("mnyimprt", "imported.log");
@@ -93,7 +86,7 @@ namespace MnyBank.Tests
 		{
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
-			MainForm form = OpenWindow();
+			MainForm form = Gui.OpenWindow(Gui.Arg("bank.ofx"));
 			Assert.False(Gui.Get<Button>(form, "buttonMoney").Visible);
 			Gui.Click(form, "ButtonIEClick");
 			form.Close();

@@ -11,13 +11,6 @@ namespace MnyBank.Tests
 {
 	public class ProgramStartTests
 	{
-		static MainForm OpenWindow(params string[] args)
-		{
-			MainForm form = new MainForm(new CmdArgs(args), new Settings());
-			form.Show();
-			return form;
-		}
-
 		static string StatusBar(MainForm form)
 		{
 			return Gui.Get<StatusBar>(form, "statusBar1").Text;
@@ -74,7 +67,7 @@ namespace MnyBank.Tests
 		{
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
-			MainForm form = OpenWindow(Gui.Arg("bank.ofx"));
+			MainForm form = Gui.OpenWindow(Gui.Arg("bank.ofx"));
 
 			Assert.Equal(2, form.comboBoxAcct.Items.Count);
 			Assert.Equal("30004 01234 0001234567A", form.comboBoxAcct.Items[0]);
@@ -95,7 +88,7 @@ namespace MnyBank.Tests
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
 			File.Copy(StatementFileTests.Data("Config.xml"), new Settings().Config, true);
-			MainForm form = OpenWindow();
+			MainForm form = Gui.OpenWindow();
 
 			Gui.Get<OpenFileDialog>(form, "openFileDialog1").FileName = StatementFileTests.Data("bank.ofc");
 			Gui.WhenDialogShows(Gui.AcceptDialog);
@@ -105,7 +98,7 @@ namespace MnyBank.Tests
 			Assert.True(Gui.Get<MenuItem>(form, "menuSave").Enabled);
 			form.Close();
 
-			form = OpenWindow(Gui.Arg("bank.ofx"));
+			form = Gui.OpenWindow(Gui.Arg("bank.ofx"));
 			Assert.Equal("Livret", form.comboBoxAcct.Items[0]);
 			form.Close();
 		}
@@ -115,7 +108,7 @@ namespace MnyBank.Tests
 		{
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
-			MainForm form = OpenWindow(Gui.Arg("bank.ofx"));
+			MainForm form = Gui.OpenWindow(Gui.Arg("bank.ofx"));
 			SaveFileDialog dialog = Gui.Get<SaveFileDialog>(form, "saveFileDialog1");
 
 			string saved = Gui.TempFile(".xml");
@@ -153,7 +146,7 @@ namespace MnyBank.Tests
 		{
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
-			MainForm form = OpenWindow();
+			MainForm form = Gui.OpenWindow();
 			MenuItem file = Gui.Get<MenuItem>(form, "menuFile");
 
 			Gui.Click(form, "MenuItemFrenchClick");
@@ -171,7 +164,7 @@ namespace MnyBank.Tests
 		{
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
-			MainForm form = OpenWindow();
+			MainForm form = Gui.OpenWindow();
 			Gui.Click(form, "MenuItemClearClick");
 			Assert.True(form.IsDisposed);
 			Assert.True(new Settings().IsDefault);

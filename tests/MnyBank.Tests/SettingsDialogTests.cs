@@ -12,13 +12,6 @@ namespace MnyBank.Tests
 {
 	public class SettingsDialogTests
 	{
-		static MainForm OpenWindow(params string[] args)
-		{
-			MainForm form = new MainForm(new CmdArgs(args), new Settings());
-			form.Show();
-			return form;
-		}
-
 		static void InOptions(MainForm main, Action<Form> answer)
 		{
 			Gui.WhenDialogShows(answer);
@@ -36,7 +29,7 @@ namespace MnyBank.Tests
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
 			string archive = new Settings().Archive;
-			MainForm main = OpenWindow();
+			MainForm main = Gui.OpenWindow();
 
 			InOptions(main, options =>
 			{
@@ -65,7 +58,7 @@ namespace MnyBank.Tests
 		{
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
-			MainForm main = OpenWindow();
+			MainForm main = Gui.OpenWindow();
 
 			InOptions(main, options =>
 			{
@@ -124,7 +117,7 @@ namespace MnyBank.Tests
 			Assert.Equal(new[] { "Livret", "%DEFAULT%" }, config.ACCOUNTS.Select(a => a.ACCTLIB));
 			Assert.Equal("1", config.ACCOUNTS[0].ARCHIVE);
 
-			main = OpenWindow(Gui.Arg("bank.ofx"));
+			main = Gui.OpenWindow(Gui.Arg("bank.ofx"));
 			Assert.Equal("Livret", main.comboBoxAcct.Items[0]);
 			StatementTransaction[] trns = main.Ofx.GetBankTransactionList(1, 0).STMTTRN;
 			Assert.Equal("MAGASIN", trns[0].NAME_PAYEE);
@@ -133,7 +126,7 @@ namespace MnyBank.Tests
 			Assert.Equal(TransactionEnum.DEP, trns[1].TRNTYPE);
 			main.Close();
 
-			main = OpenWindow(Gui.Arg("bank.csv"));
+			main = Gui.OpenWindow(Gui.Arg("bank.csv"));
 			trns = main.Ofx.GetBankTransactionList(1, 0).STMTTRN;
 			Assert.Equal("Livret", main.comboBoxAcct.Items[0]);
 			Assert.Equal(new[] { "-60.00", "75.25" }, trns.Select(t => t.TRNAMT));
@@ -147,7 +140,7 @@ namespace MnyBank.Tests
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
 			File.Copy(StatementFileTests.Data("Config.xml"), new Settings().Config, true);
-			MainForm main = OpenWindow();
+			MainForm main = Gui.OpenWindow();
 
 			InOptions(main, options =>
 			{
@@ -188,7 +181,7 @@ namespace MnyBank.Tests
 		{
 			Gui.NewUser();
 			MainForm.Main(new[] { "/SVC" });
-			MainForm main = OpenWindow(Gui.Arg("bank.ofx"));
+			MainForm main = Gui.OpenWindow(Gui.Arg("bank.ofx"));
 
 			Gui.WhenDialogShows(editor =>
 			{

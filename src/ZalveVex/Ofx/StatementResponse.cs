@@ -153,39 +153,18 @@ namespace ZalveVex.Ofx
 
 		public void ReadOfx(TextReader rstr)
 		{
-			bool fin=false;
-
-			while (rstr.Peek()!=-1 && (!fin))
-			{
-				string strLine=rstr.ReadLine().Trim();
-				Match m=Tools.rx.Match(strLine);
-
-				if (m.Success)
-					switch (m.Groups["code"].Value)
-					{
-						case("/BANKACCTFROM"):
-							fin=true;
-							break;
-						case("BANKID"):
-							BANKID = m.Groups["value"].Value;
-							break;
-						case("BRANCHID"):
-							BRANCHID = m.Groups["value"].Value;
-							break;
-						case("ACCTID"):
-							ACCTID = m.Groups["value"].Value;
-							break;
-						case("ACCTTYPE"):
-							ACCTTYPE = Tools.StringToAccEnum(m.Groups["value"].Value);
-							break;
-					}
-			}
+			Read(rstr, "/BANKACCTFROM", false);
 		}
 
 		/// <summary>
 		/// Reads the OFC account block, where ACCTTYPE is the number OfcSerializer writes.
 		/// </summary>
 		public void ReadOfc(TextReader rstr)
+		{
+			Read(rstr, "/ACCTFROM", true);
+		}
+
+		private void Read(TextReader rstr, string endTag, bool ofc)
 		{
 			bool fin=false;
 
@@ -195,34 +174,36 @@ namespace ZalveVex.Ofx
 				Match m=Tools.rx.Match(strLine);
 
 				if (m.Success)
+				{
+					string value = m.Groups["value"].Value;
 					switch (m.Groups["code"].Value)
 					{
-						case("/ACCTFROM"):
-							fin=true;
-							break;
 						case("BANKID"):
-							BANKID = m.Groups["value"].Value;
+							BANKID = value;
 							break;
 						case("BRANCHID"):
-							BRANCHID = m.Groups["value"].Value;
+							BRANCHID = value;
 							break;
 						case("ACCTID"):
-							ACCTID = m.Groups["value"].Value;
+							ACCTID = value;
 							break;
 						case("ACCTTYPE"):
-							switch (m.Groups["value"].Value)
-							{
-								case "1": ACCTTYPE = AccountEnum.SAVINGS;
-									break;
-								case "3": ACCTTYPE = AccountEnum.MONEYMRKT;
-									break;
-								case "4": ACCTTYPE = AccountEnum.CREDITLINE;
-									break;
-								default: ACCTTYPE = AccountEnum.CHECKING;
-									break;
-							}
+							if (!ofc)
+								ACCTTYPE = Tools.StringToAccEnum(value);
+							else if (value == "1")
+								ACCTTYPE = AccountEnum.SAVINGS;
+							else if (value == "3")
+								ACCTTYPE = AccountEnum.MONEYMRKT;
+							else if (value == "4")
+								ACCTTYPE = AccountEnum.CREDITLINE;
+							else
+								ACCTTYPE = AccountEnum.CHECKING;
+							break;
+						default:
+							fin = m.Groups["code"].Value == endTag;
 							break;
 					}
+				}
 			}
 		}
 	}
