@@ -187,9 +187,9 @@ namespace MnyBank
         /// </summary>
         private void InsertNewRows(string data)
         {
-            // Splitting on '\n' alone leaves the '\r' of CRLF text at the end of the last field,
-            // which MEMO's Trim removes.
-            string[] rows = data.Split('\n');
+            // CRLF text is split like LF text, so a blank line is empty and the last field keeps
+            // no '\r'.
+            string[] rows = data.Replace("\r\n", "\n").Split('\n');
             string[] fields;
 
             DataRow row;

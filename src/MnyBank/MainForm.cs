@@ -516,11 +516,11 @@ namespace MnyBank
 						string acctid   = Ofx.GetAcctId(i,j);
 
 						// find config index
-						int index = this.configField.GetIndex(bankid,branchid,acctid);
+						int index = ( this.configField != null ) ? this.configField.GetIndex(bankid,branchid,acctid) : -1;
 						// An index below the last entry of ACCOUNTS shows the configured account
-						// label. Any other index shows the raw bank, branch and account ids joined
-						// by spaces.
-						if ( index<(this.configField.ACCOUNTS.Length-1) ) {
+						// label. Any other index, or no match or config (-1), shows the raw bank,
+						// branch and account ids joined by spaces.
+						if ( index>=0 && index<(this.configField.ACCOUNTS.Length-1) ) {
 							this.comboBoxAcct.Items.Add(this.configField.ACCOUNTS[index].ACCTLIB);
 						}
 						else {
@@ -642,7 +642,7 @@ namespace MnyBank
 			this.menuSaveAs.Enabled = true;
 
 			this.buttonIE.Enabled = true;
-			this.buttonEdit.Enabled = true;
+			this.buttonEdit.Enabled = ( this.aiCollection.Count>0 );
 			if ( !pgmSettings.MnyExePath.Equals("") ) this.buttonMoney.Enabled = true;
 
 			if ( (System.IO.File.Exists(pgmSettings.Archive)) ) {
@@ -658,6 +658,7 @@ namespace MnyBank
 				pgmSettings.SaveDir = System.IO.Path.GetDirectoryName(saveFileDialog1.FileName);
 				TextWriter textWr = new StreamWriter(this.saveFileDialog1.FileName);
 				Ofx.Serialize2M2005(textWr);
+				textWr.Close();
 			}
 		}
 
@@ -693,6 +694,7 @@ namespace MnyBank
 						break;
 				
 				}
+				textWr.Close();
 			}
 		}
 
@@ -731,11 +733,12 @@ namespace MnyBank
 
 			// Write data in XML format
 			this.Ofx.Serialize2M2005(tw);
+			tw.Close();
 
 			// start explorer
 			System.Diagnostics.Process process = new System.Diagnostics.Process();
 			process.StartInfo.FileName  = "iexplore.exe";
-			process.StartInfo.Arguments = fn;
+			process.StartInfo.Arguments = "\"" + fn + "\"";
 			process.Start();            
 		}
 		#endregion
@@ -801,11 +804,12 @@ namespace MnyBank
 					// write file
 					twOfx = new StreamWriter(fn);
 					this.Ofx.Serialize2M2005(twOfx);
+					twOfx.Close();
 
 					// launch MnyImport.exe
 					process = new System.Diagnostics.Process();
 					process.StartInfo.FileName  = pgmSettings.MnyImport;
-					process.StartInfo.Arguments = fn;
+					process.StartInfo.Arguments = "\"" + fn + "\"";
 					process.Start();
 					break;
 				case "12.0" :
@@ -825,7 +829,7 @@ namespace MnyBank
 					// launch MnyImport.exe
 					process = new System.Diagnostics.Process();
 					process.StartInfo.FileName  = pgmSettings.MnyImport;
-					process.StartInfo.Arguments = fn;
+					process.StartInfo.Arguments = "\"" + fn + "\"";
 					process.Start();
 					break;
 			}

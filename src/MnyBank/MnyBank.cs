@@ -573,9 +573,8 @@ namespace MnyBank
                     if (basekeyX == null) { return ""; }
                     RegistryKey basekeyS1 = basekeyX.OpenSubKey("Setup");
                     if (basekeyS1 == null) { return ""; }
-                    // Returns null if InstallDir is absent. mnyImport then becomes just the
-                    // executable name.
                     strDir = (string)basekeyS1.GetValue("InstallDir");
+                    if (strDir == null) { return ""; }
                     mnyImport = strDir + "\\mnyimprt.exe";
                     return strDir;
                 case "12.0": 
@@ -586,8 +585,7 @@ namespace MnyBank
                     basekeyX = basekey4.OpenSubKey(mnyVersion);
                     if (basekeyX == null) { return ""; }
                     strDir = (string)basekeyX.GetValue("MoneySystem");
-                    // A missing MoneySystem value makes strDir null, and this call then throws
-                    // NullReferenceException.
+                    if (strDir == null) { return ""; }
                     if (!strDir.EndsWith("\\")) { strDir += "\\"; }
                     mnyImport = strDir + "mnyimprt.exe";
                     return strDir;
@@ -662,15 +660,15 @@ namespace MnyBank
         }
 
         /// <summary>
-        /// Deletes the program's key. This throws if the vendor key or program key is missing, and
-        /// also if the program key has subkeys.
+        /// Deletes the program's key, if it was ever saved. This throws if the program key has
+        /// subkeys.
         /// </summary>
         public void Clear()
         {
             RegistryKey basekey1 = Registry.CurrentUser;
             RegistryKey basekey2 = basekey1.OpenSubKey("Software", true);
             RegistryKey basekey3 = basekey2.OpenSubKey("Norvovex Talvotro", true);
-            basekey3.DeleteSubKey(this.pgmKey);
+            if (basekey3 != null) { basekey3.DeleteSubKey(this.pgmKey, false); }
         }
 
         /// <summary>
@@ -701,9 +699,8 @@ namespace MnyBank
                     {
                         using (RegistryKey subKey3 = subKey2.CreateSubKey("Command"))
                         {
-                            // %1 is not quoted, so a path containing spaces arrives as several
-                            // arguments.
-                            subKey3.SetValue("", "\"" + this.exePath + "\" -q %1");
+                            // %1 is quoted, so a path containing spaces arrives as one argument.
+                            subKey3.SetValue("", "\"" + this.exePath + "\" -q \"%1\"");
                             subKey3.Close();
                         }
                         subKey2.Close();
@@ -790,10 +787,9 @@ namespace MnyBank
                     if (!quiet) { myForm.Label1.Text += "Le fichier " + filein + " est un fichier de type indéterminé, essai CSV\n"; }
                     myOfx = ZalveVex.Ofx.Tools.ReadCsvFile(filein, myCONFIG);
                     break;
-                // Unreadable input stops processing here. The progress form is left open, because
-                // the Close call at the end is never reached.
+                // Unreadable input stops processing here, and the progress form is closed.
                 case ZalveVex.Ofx.Tools.FileTypeEnum.ERROR:
-                    if (!quiet) { myForm.Label1.Text += "Erreur en lecture du fichier " + filein + "\n"; }
+                    if (!quiet) { myForm.Label1.Text += "Erreur en lecture du fichier " + filein + "\n"; myForm.Close(); }
                     return;
             }
             if (!quiet) { myForm.Label1.Refresh();}
@@ -822,8 +818,7 @@ namespace MnyBank
                     writer = new StreamWriter(fileout); 
                     OfxSerializer mySerializer2 = new OfxSerializer();
                     mySerializer2.Ofx = myOfx;
-                    // Only the OFXV2 branches close the writer. Here the stream stays open and may
-                    // not be flushed before the importer or the browser opens the file.
+                    // WriteOfxV1, WriteOfc and WriteExcel close the writer themselves.
                     mySerializer2.WriteOfxV1(writer);
                     break;
                 case "OFC":
@@ -863,9 +858,9 @@ namespace MnyBank
             }
 
             Process myProcess = new Process();
-            // The import needs both the user setting and the WriteMny flag from the parsed data.
-            // WaitForExit blocks until the importer ends.
-            if (pgmSettings.RunMny && myOfx.WriteMny)
+            // The import needs the user setting, the WriteMny flag from the parsed data and an
+            // installed importer. WaitForExit blocks until the importer ends.
+            if (pgmSettings.RunMny && myOfx.WriteMny && !pgmSettings.MnyExePath.Equals(""))
             {
                 if (!quiet) { myForm.Label1.Text += "\nEnvoi dans Money\n"; myForm.Label1.Refresh(); }
                 myProcess.StartInfo.FileName = pgmSettings.MnyImport;

@@ -58,9 +58,11 @@ namespace MnyBank
 			this.checkBoxRunMny.Checked=settings.RunMny;
 			
 			// Profiles load only when the saved configuration path exists; otherwise the account
-			// list stays empty and disabled.
+			// list stays empty and disabled, and so do Add, Edit and Delete.
 			if (File.Exists(textBoxConfig.Text))
 				initProfilesFromFile(textBoxConfig.Text);
+			else
+				LoadProfiles();
 		}
 		#endregion
 
@@ -115,6 +117,7 @@ namespace MnyBank
 				this.comboBoxAccounts.Enabled=true;
 			else
 				this.comboBoxAccounts.Enabled=false;
+			this.buttonAdd.Enabled=this.buttonEdit.Enabled=(this.configField != null);
 
 			// Delete is allowed only with two or more entries.
 			if (this.comboBoxAccounts.Items.Count > 1)
@@ -444,6 +447,7 @@ namespace MnyBank
 			}
 			tw.Close();
 			tr.Close();
+			File.Delete(tempfilename);
 		}
 
 		/// <summary>

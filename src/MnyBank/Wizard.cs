@@ -173,7 +173,7 @@ namespace MnyBank
 				case 8: step++;
 						if (reponse == true)
 						{	if (!settings.Archive.Equals(""))
-							{	label1.Text=(string)res.GetObject("Wizard.8.Text")+settings.Archive+"\n\n";}
+							{	label1.Text=(string)res.GetObject("Wizard.8.Text")+settings.Archive+"\n\n"+(string)res.GetObject("Wizard.8a.Text");}
 							else
 							{	openFileDialog1.Filter = "ofc files (*.mdb)|*.mdb";
 								if (File.Exists(settings.Archive))
@@ -185,7 +185,6 @@ namespace MnyBank
 								listConfig();
 								step=999;
 							}  // fin if archive présent
-							label1.Text += (string)res.GetObject("Wizard.8a.Text");
 						}
 						else
 						{        settings.Archive ="";

@@ -23,7 +23,10 @@ namespace Setup.Tools
 			RegistryKey rk=Microsoft.Win32.Registry.CurrentUser;
 			RegistryKey sk1=rk.OpenSubKey("Software",true);
 			RegistryKey skdev=sk1.CreateSubKey("Sample Author");
-			return skdev.CreateSubKey (softname);
+			RegistryKey sk=skdev.CreateSubKey (softname);
+			skdev.Close();
+			sk1.Close();
+			return sk;
 		}
 	
 		/// <summary>
@@ -35,11 +38,13 @@ namespace Setup.Tools
 			RegistryKey rk=Microsoft.Win32.Registry.CurrentUser;
 			RegistryKey sk1=rk.OpenSubKey("Software",true);
 			RegistryKey skdev=sk1.OpenSubKey("Sample Author");
+			sk1.Close();
 			if (skdev == null) return null;
 			foreach (string sname in skdev.GetSubKeyNames())
 			{
-				if (sname.Equals(softname)) return skdev.OpenSubKey(softname);
+				if (sname.Equals(softname)) {RegistryKey sk=skdev.OpenSubKey(softname); skdev.Close(); return sk;}
 			}
+			skdev.Close();
 			return null;
 		}
 		#endregion
@@ -68,10 +73,13 @@ namespace Setup.Tools
 
 			RegistryKey myopen=shell.CreateSubKey("Open");
 			RegistryKey mycmd=myopen.CreateSubKey("Command");
-			// The quotes keep a path with spaces intact, and %1 passes the opened file as the
+			// The quotes keep the paths with spaces intact, and %1 passes the opened file as the
 			// first argument.
-			mycmd.SetValue("","\""+appl+"\" %1");
+			mycmd.SetValue("","\""+appl+"\" \"%1\"");
 			mycmd.Close();
+			myopen.Close();
+			shell.Close();
+			ddoc.Close();
 		}
 		#endregion
 

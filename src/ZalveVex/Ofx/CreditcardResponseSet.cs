@@ -919,7 +919,7 @@ namespace ZalveVex.Ofx
                             //Numero de cheque
                             if ((this.CHECKNUM == null) && (this.TRNTYPE == TransactionEnum.CHECK) && (this.MEMO != null) && (this.MEMO.ToUpper().StartsWith(ofx.Config.ACCOUNTS[index].Name2Memo[i].NAME)))
                             {
-                                this.CHECKNUM = this.MEMO.Replace(ofx.Config.ACCOUNTS[index].Name2Memo[i].NAME, "");
+                                this.CHECKNUM = this.MEMO.Substring(ofx.Config.ACCOUNTS[index].Name2Memo[i].NAME.Length);
                                 this.NAME_PAYEE = null;
                             }
 
@@ -1075,8 +1075,8 @@ namespace ZalveVex.Ofx
                         case (int)OfcCode.TRNAMT: this.TRNAMT = m.Groups["value"].Value;
                             // Pads a one-decimal amount, so "12.5" becomes "12.50". Without it,
                             // the amount with '.' removed in the IDs would be "125" instead of
-                            // "1250" for the same value.
-                            if (this.tRNAMTField.IndexOf('.') > (this.tRNAMTField.Length - 3))
+                            // "1250" for the same value. An amount without '.' is kept as it is.
+                            if (this.tRNAMTField.IndexOf('.') >= 0 && this.tRNAMTField.IndexOf('.') > (this.tRNAMTField.Length - 3))
                                 this.tRNAMTField+="0";
                             break;
                         case (int)OfcCode.TRNTYPE:

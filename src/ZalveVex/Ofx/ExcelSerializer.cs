@@ -88,7 +88,7 @@ namespace ZalveVex.Ofx
 
         public void WriteExcelBank(TextWriter wstr, BankResponseMessageSetV1 bank)
         {
-            for (int i = 0; i < bank.Items.Length; i++)
+            for (int i = 0; bank.Items != null && i < bank.Items.Length; i++)
             {
                 this.WriteExcelBankStmt(wstr, (StatementTransactionResponse)bank.Items[i]);
             }
@@ -102,13 +102,14 @@ namespace ZalveVex.Ofx
             String compte = resp.STMTRS.BANKACCTFROM.BANKID + " " + resp.STMTRS.BANKACCTFROM.BRANCHID + " " + resp.STMTRS.BANKACCTFROM.ACCTID;
             // Removes every character that does not match \w, such as spaces and punctuation, so
             // the name is accepted as a sheet name. For example, "123 45 678" becomes "12345678".
-            // Replace removes all copies of the matched character at once while the string shrinks
-            // under the index.
+            // Replace removes all copies of the matched character at once, and the index steps
+            // back so the character that moves into its place is tested too.
             for (int i = 0; i < compte.Length; i++)
             {
                 if (!Regex.IsMatch(compte.Substring(i, 1), @"\w"))
                 {
                     compte = compte.Replace(compte.Substring(i, 1), "");
+                    i--;
                 }
             }
 
@@ -127,7 +128,7 @@ namespace ZalveVex.Ofx
 
         public void WriteExcelCC(TextWriter wstr, CreditcardResponseMessageSetV1 cc)
         {
-            for (int i = 0; i < cc.Items.Length; i++)
+            for (int i = 0; cc.Items != null && i < cc.Items.Length; i++)
             {
                 this.WriteExcelCCStmt(wstr, (CreditCardStatementTransactionResponse)cc.Items[i]);
             }
@@ -135,8 +136,8 @@ namespace ZalveVex.Ofx
 
         public void WriteExcelCCStmt(TextWriter wstr, CreditCardStatementTransactionResponse resp)
         {
-            // The credit-card sheet name is the raw ACCTID, with no character filtering.
-            String compte = resp.CCSTMTRS.CCACCTFROM.ACCTID;
+            // The credit-card sheet name is the ACCTID without the characters that \w does not match.
+            String compte = Regex.Replace(resp.CCSTMTRS.CCACCTFROM.ACCTID, @"\W", "");
             string temp = " <Worksheet ss:Name=\"" + compte + "\">\r\n";
             temp += "   <Table ss:ExpandedColumnCount=\"12\" ss:ExpandedRowCount=\"" + (resp.CCSTMTRS.BANKTRANLIST.STMTTRN.Length + 1) + "\" x:FullColumns=\"1\"\r\n";
             temp += "    x:FullRows=\"1\" ss:DefaultColumnWidth=\"60\">\r\n";
@@ -199,7 +200,7 @@ namespace ZalveVex.Ofx
                 }
                 if (btl.STMTTRN[i].NAME_PAYEE != null)
                 {
-                    text = text + "    <Cell><Data ss:Type=\"String\">" + btl.STMTTRN[i].NAME_PAYEE + "</Data></Cell>\r\n";
+                    text = text + "    <Cell><Data ss:Type=\"String\">" + System.Security.SecurityElement.Escape(btl.STMTTRN[i].NAME_PAYEE.ToString()) + "</Data></Cell>\r\n";
                 }
                 else
                 {
@@ -207,7 +208,7 @@ namespace ZalveVex.Ofx
                 }
                 if (btl.STMTTRN[i].MEMO != null)
                 {
-                    text = text + "    <Cell><Data ss:Type=\"String\">" + btl.STMTTRN[i].MEMO + "</Data></Cell>\r\n";
+                    text = text + "    <Cell><Data ss:Type=\"String\">" + System.Security.SecurityElement.Escape(btl.STMTTRN[i].MEMO) + "</Data></Cell>\r\n";
                 }
                 else
                 {

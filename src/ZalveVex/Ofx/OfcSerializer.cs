@@ -67,7 +67,7 @@ namespace ZalveVex.Ofx
 
         public void WriteOfcBank(TextWriter wstr, BankResponseMessageSetV1 bank)
         {
-            for (int i = 0; i < bank.Items.Length; i++)
+            for (int i = 0; bank.Items != null && i < bank.Items.Length; i++)
             {
                 WriteOfcBankStmt(wstr, (StatementTransactionResponse)bank.Items[i]);
             }
@@ -119,7 +119,7 @@ namespace ZalveVex.Ofx
 
         public void WriteOfcCC(TextWriter wstr, CreditcardResponseMessageSetV1 cc)
         {
-            for (int i = 0; i < cc.Items.Length; i++)
+            for (int i = 0; cc.Items != null && i < cc.Items.Length; i++)
             {
                 WriteOfcCCStmt(wstr, (CreditCardStatementTransactionResponse)cc.Items[i]);
             }

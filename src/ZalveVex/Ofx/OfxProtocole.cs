@@ -322,9 +322,8 @@ namespace ZalveVex.Ofx
             lines = tr.ReadLine();
             tw.WriteLine("<OFX>");
             lines = tr.ReadLine();
-            // The copy depends on the closing tag being alone on its own line. If it is never
-            // found, ReadLine returns null and Equals throws, leaving the temporary file behind.
-            while (!lines.Equals("</OFX>"))
+            // The copy runs to the closing tag alone on its own line, or to the end of the file.
+            while (lines != null && !lines.Equals("</OFX>"))
             {
                 tw.WriteLine(lines);
                 lines = tr.ReadLine();

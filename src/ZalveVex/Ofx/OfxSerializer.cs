@@ -66,8 +66,9 @@ namespace ZalveVex.Ofx
             temp = temp + "COMPRESSION:NONE\r\n";
             temp = temp + "OLDFILEUID:NONE\r\n";
             temp = temp + "NEWFILEUID:NONE\r\n";
-            // The header has to be fully written before the root element opens.
-            temp = temp + "<OFX>\r\n";
+            // The header has to be fully written, and ended by a blank line, before the root
+            // element opens.
+            temp = temp + "\r\n<OFX>\r\n";
             wstr.Write(temp);
             if (srmsv1 != null)
             {
@@ -118,7 +119,7 @@ namespace ZalveVex.Ofx
         {
             wstr.Write("  <BANKMSGSRSV1>\r\n");
 
-            for (int i = 0; i < bank.Items.Length; i++)
+            for (int i = 0; bank.Items != null && i < bank.Items.Length; i++)
             {
                 WriteOfxV1BankStmt(wstr, (StatementTransactionResponse)bank.Items[i]);
             }
@@ -179,7 +180,7 @@ namespace ZalveVex.Ofx
         {
             wstr.Write("  <CREDITCARDMSGSRSV1>\r\n");
 
-            for (int i = 0; i < cc.Items.Length; i++)
+            for (int i = 0; cc.Items != null && i < cc.Items.Length; i++)
             {
                 this.WriteOfxV1CCStmt(wstr, (CreditCardStatementTransactionResponse)cc.Items[i]);
             }

@@ -997,9 +997,9 @@ namespace ZalveVex.Ofx {
                 }
             }
 
-            public string ProposedValue {
+            public global::ZalveVex.Ofx.TransactionEnum ProposedValue {
                 get {
-                    return ((string)(this.eventArgs.ProposedValue));
+                    return ((global::ZalveVex.Ofx.TransactionEnum)(this.eventArgs.ProposedValue));
                 }
                 set {
                     this.eventArgs.ProposedValue = value;
@@ -1027,9 +1027,9 @@ namespace ZalveVex.Ofx {
                 }
             }
             
-            public string ProposedValue {
+            public global::System.DateTime ProposedValue {
                 get {
-                    return ((string)(this.eventArgs.ProposedValue));
+                    return ((global::System.DateTime)(this.eventArgs.ProposedValue));
                 }
                 set {
                     this.eventArgs.ProposedValue = value;
@@ -1057,9 +1057,9 @@ namespace ZalveVex.Ofx {
                 }
             }
             
-            public string ProposedValue {
+            public global::System.DateTime ProposedValue {
                 get {
-                    return ((string)(this.eventArgs.ProposedValue));
+                    return ((global::System.DateTime)(this.eventArgs.ProposedValue));
                 }
                 set {
                     this.eventArgs.ProposedValue = value;
@@ -1087,9 +1087,9 @@ namespace ZalveVex.Ofx {
                 }
             }
             
-            public string ProposedValue {
+            public global::System.DateTime ProposedValue {
                 get {
-                    return ((string)(this.eventArgs.ProposedValue));
+                    return ((global::System.DateTime)(this.eventArgs.ProposedValue));
                 }
                 set {
                     this.eventArgs.ProposedValue = value;
@@ -1117,9 +1117,9 @@ namespace ZalveVex.Ofx {
                 }
             }
             
-            public string ProposedValue {
+            public double ProposedValue {
                 get {
-                    return ((string)(this.eventArgs.ProposedValue));
+                    return ((double)(this.eventArgs.ProposedValue));
                 }
                 set {
                     this.eventArgs.ProposedValue = value;

@@ -698,6 +698,8 @@ namespace ZalveVex.Ofx
 			if (BANKACCTFROM == null) BANKACCTFROM = new BankAccount();
 			if (BANKTRANLIST == null) BANKTRANLIST = new BankTransactionList();
 			if (LEDGERBAL == null) LEDGERBAL = new LedgerBalance();
+			// Set currency to EUR, unless the file gives CURDEF;
+			CURDEF = CurrencyEnum.EUR;
 
 			while (rstr.Peek()!=-1 && (!fin))
 			{
@@ -739,9 +741,6 @@ namespace ZalveVex.Ofx
 					}
 			}
 
-			// Set currency to EUR;
-			CURDEF = CurrencyEnum.EUR;
-			
 			BANKTRANLIST.STMTTRN = new StatementTransaction[listing.Count];
 
 			for (int i=0; i<listing.Count; i++)
@@ -781,9 +780,9 @@ namespace ZalveVex.Ofx
 				if (nhits == 0)
 				{
 					myCommand = new OleDbCommand("insert into BANKACCTFROM (BANKID, BRANCHID, ACCTID, ACCTTYPE, LEDGERBAL, AVAILBAL, CURDEF) VALUES (@BANKID, @BRANCHID, @ACCTID, @ACCTTYPE, @LEDGERBAL, @AVAILBAL, @CURDEF)", OfxDbConnection);
-					myCommand.Parameters.Add(new OleDbParameter("@BANKID", BANKACCTFROM.BANKID));
-					myCommand.Parameters.Add(new OleDbParameter("@BRANCHID", BANKACCTFROM.BRANCHID));
-					myCommand.Parameters.Add(new OleDbParameter("@ACCTID", BANKACCTFROM.ACCTID));
+					myCommand.Parameters.Add(new OleDbParameter("@BANKID", BANKACCTFROM.BANKID ?? string.Empty));
+					myCommand.Parameters.Add(new OleDbParameter("@BRANCHID", BANKACCTFROM.BRANCHID ?? string.Empty));
+					myCommand.Parameters.Add(new OleDbParameter("@ACCTID", BANKACCTFROM.ACCTID ?? string.Empty));
 					myCommand.Parameters.Add(new OleDbParameter("@ACCTTYPE", BANKACCTFROM.ACCTTYPE));
 					myCommand.Parameters.Add(new OleDbParameter("@LEDGERBAL", LEDGERBAL.GetBalAmt()));
 					if (AVAILBAL!=null && AVAILBAL.BALAMT !=null )
@@ -803,9 +802,9 @@ namespace ZalveVex.Ofx
 					myCommand = new OleDbCommand("update BANKACCTFROM " +
 						"set BANKID=@BANKID, BRANCHID=@BRANCHID, ACCTID=@ACCTID, ACCTTYPE=@ACCTTYPE, LEDGERBAL=@LEDGERBAL, AVAILBAL=@AVAILBAL, CURDEF=@CURDEF " +
 						"WHERE (((BANKID)=@BANKID)AND((BRANCHID)=@BRANCHID)AND((ACCTID)=@ACCTID));",OfxDbConnection);
-					myCommand.Parameters.Add(new OleDbParameter("@BANKID", BANKACCTFROM.BANKID));
-					myCommand.Parameters.Add(new OleDbParameter("@BRANCHID", BANKACCTFROM.BRANCHID));
-					myCommand.Parameters.Add(new OleDbParameter("@ACCTID", BANKACCTFROM.ACCTID));
+					myCommand.Parameters.Add(new OleDbParameter("@BANKID", BANKACCTFROM.BANKID ?? string.Empty));
+					myCommand.Parameters.Add(new OleDbParameter("@BRANCHID", BANKACCTFROM.BRANCHID ?? string.Empty));
+					myCommand.Parameters.Add(new OleDbParameter("@ACCTID", BANKACCTFROM.ACCTID ?? string.Empty));
 					myCommand.Parameters.Add(new OleDbParameter("@ACCTTYPE", BANKACCTFROM.ACCTTYPE));
 					myCommand.Parameters.Add(new OleDbParameter("@LEDGERBAL", LEDGERBAL.GetBalAmt()));
 					if (AVAILBAL!=null && AVAILBAL.BALAMT !=null )
@@ -877,7 +876,7 @@ namespace ZalveVex.Ofx
 			}
 		
 			// Write Data BANKTRANLIST
-			foreach(StatementTransaction st in BANKTRANLIST.STMTTRN)
+			foreach(StatementTransaction st in BANKTRANLIST?.STMTTRN ?? new StatementTransaction[0])
 			{
 				// A FITID that already exists for this account means the transaction was saved
 				// before, so it is updated instead of added again.

@@ -210,9 +210,9 @@ namespace ZalveVex.Ofx
 				return "";
 			}
 			string InstallDir = (string)
-				Setup.GetValue("InstallDir");
+				Setup.GetValue("InstallDir", "");
 			InstallDir.Equals("");
-			return (string) Setup.GetValue("InstallDir");
+			return InstallDir;
 		}
 
 		/// <summary>
@@ -1012,8 +1012,9 @@ namespace ZalveVex.Ofx
 							}
 							// StartStmt begins above and EndStmt below any 8-digit date, so the
 							// first transaction sets both. With no transactions they keep the
-							// values "99999999" and "00000000".
-							if (Convert.ToInt32(stmttran.DTPOSTED) <
+							// values "99999999" and "00000000". A date in no form above is left
+							// out of both.
+							if (stmttran.DTPOSTED != null && Convert.ToInt32(stmttran.DTPOSTED) <
 								Convert.ToInt32(StartStmt))
 							{
 								StartStmt= stmttran.DTPOSTED;
@@ -1506,13 +1507,13 @@ namespace ZalveVex.Ofx
                                 if (val.Equals(""))
                                     break;
                                 stmttran.DTPOSTED = val;
-                                // Int64 is needed because converted dates can be 14 digits
-                                // (yyyyMMddHHmmss), which is more than Int32 can hold.
-                                if ( System.Convert.ToInt64(stmttran.DTPOSTED) <
-                                    System.Convert.ToInt64(StartStmt) )
+                                // Converted dates are 8 (yyyyMMdd) or 14 digits (yyyyMMddHHmmss), so
+                                // they are compared as text: a date sorts before its own times.
+                                if ( String.CompareOrdinal(stmttran.DTPOSTED,
+                                    StartStmt) < 0 )
                                     StartStmt = stmttran.DTPOSTED;
-                                if ( System.Convert.ToInt64(stmttran.DTPOSTED) >
-                                    System.Convert.ToInt64(EndStmt) )
+                                if ( String.CompareOrdinal(stmttran.DTPOSTED,
+                                    EndStmt) > 0 )
                                     EndStmt = stmttran.DTPOSTED;
                                 break;
                             case 1:
@@ -1760,9 +1761,9 @@ namespace ZalveVex.Ofx
 								case 1:
 									// The decimal comma becomes a dot and the value is padded to
 									// two decimals: "12,5" becomes "12.50". A value with no
-									// separator, such as "12", is left as is.
+									// separator, such as "12" or "5", is left as is.
 									stt.TRNAMT = datas[i].Replace(",",".");
-									while (stt.TRNAMT.Length - stt.TRNAMT.IndexOf('.') < 3)
+									while (stt.TRNAMT.IndexOf('.') >= 0 && stt.TRNAMT.Length - stt.TRNAMT.IndexOf('.') < 3)
 										stt.TRNAMT = stt.TRNAMT + "0";
 									if (stt.TRNAMT.StartsWith("-"))
 										stt.TRNTYPE = TransactionEnum.DEBIT;

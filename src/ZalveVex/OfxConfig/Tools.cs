@@ -144,17 +144,22 @@ namespace ZalveVex.OfxConfig
 
             XmlSerializer serializer = new XmlSerializer(typeof(CONFIG));
             // A root element that does not match CONFIG gives null rather than an exception.
-            // Callers must test for null before using the result.
-            if (serializer.CanDeserialize(reader))
+            // Callers must test for null before using the result. The file is closed either way.
+            try
             {
-                oCONFIG = (CONFIG)serializer.Deserialize(reader);
-                inStream.Close();
-                return oCONFIG;
+                if (serializer.CanDeserialize(reader))
+                {
+                    oCONFIG = (CONFIG)serializer.Deserialize(reader);
+                    return oCONFIG;
+                }
+                else
+                {
+                    return null;
+                }
             }
-            else
+            finally
             {
                 inStream.Close();
-                return null;
             }
         }
 
@@ -168,8 +173,14 @@ namespace ZalveVex.OfxConfig
             TextWriter writer = new StreamWriter(OutStream);
 
             XmlSerializer serializer = new XmlSerializer(typeof(CONFIG));
-            serializer.Serialize(writer, oCONFIG);
-            writer.Close();
+            try
+            {
+                serializer.Serialize(writer, oCONFIG);
+            }
+            finally
+            {
+                writer.Close();
+            }
 
         }
 

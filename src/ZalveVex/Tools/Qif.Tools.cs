@@ -44,9 +44,10 @@ namespace ZalveVex.Tools
 			 nbField  = inLine.Split(';').Length;
 			 if (nbField > maxPvrg) {maxPvrg  = nbField;}
 			}  // fin while
-			// Restores the position of the underlying stream so the caller can read again from
-			// where detection started.
+			// Restores the position of the underlying stream, and drops the reader's buffer, so
+			// the caller can read again from where detection started.
 			rstr.BaseStream.Position = startPos;
+			rstr.DiscardBufferedData();
 
 			// Ties favour tab, then semicolon. An empty stream leaves all counts at 0, so tab is
 			// kept.
@@ -62,14 +63,16 @@ namespace ZalveVex.Tools
 			}  // fin maxCom    if
 			
 			_firstLine= startPos;
-			// Stops at the first line that reaches the winning field count.
+			// Stops at the first line that reaches the winning field count; FirstLine counts the
+			// lines before it, from the start position (0 when read from the start).
 			while (rstr.Peek()!= -1)
 			{  inLine   = rstr.ReadLine();
 			   nbField  = inLine.Split(_separator).Length;
 			   if (nbField == maxSepk) {break;}   //	Found !!!
-				_firstLine= startPos;
+				_firstLine++;
 			}  // fin while
 			rstr.BaseStream.Position = startPos;
+			rstr.DiscardBufferedData();
 		}  // fin CsvFileParms
 	}  // fin Class CsvFileParms
 
