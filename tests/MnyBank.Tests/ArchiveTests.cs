@@ -72,6 +72,13 @@ namespace MnyBank.Tests
 			Batch.TrtBatch(settings, Gui.Arg("bank.qif"), output, true, "OFXV2");
 			Assert.False(File.Exists(settings.Archive));
 			Assert.Equal(2, Transactions(ZalveVex.Ofx.Tools.ReadMdbFile(archive)));
+
+			// An account read without a branch id keeps its transactions.
+			settings.Archive = archive;
+			string noBranch = Gui.TempFile(".ofc");
+			File.WriteAllText(noBranch, File.ReadAllText(StatementFileTests.Data("bank.ofc")).Replace("<BRANCHID>00550\n", ""));
+			Batch.TrtBatch(settings, noBranch, output, true, "OFXV2");
+			Assert.Equal(4, Transactions(ZalveVex.Ofx.Tools.ReadMdbFile(archive)));
 		}
 	}
 }

@@ -136,6 +136,8 @@ namespace MnyBank.Tests
 			Assert.True(settings.RunMny);
 			Assert.Equal("", settings.Archive);
 			Assert.Equal("qif.Document", Registry.ClassesRoot.OpenSubKey(".qif").GetValue(""));
+			// The opened file's path is one argument, spaces and all.
+			Assert.EndsWith(" -q \"%1\"", (string)Registry.ClassesRoot.OpenSubKey(@"qif.Document\Shell\Open\Command").GetValue(""));
 		}
 	}
 }

@@ -130,6 +130,20 @@ namespace MnyBank.Tests
 			return name;
 		}
 
+		/// <summary>True when no writer of this process still holds the file open.</summary>
+		public static bool Released(string path)
+		{
+			try
+			{
+				new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+				return true;
+			}
+			catch (IOException)
+			{
+				return false;
+			}
+		}
+
 		public static string TempFile(string ext)
 		{
 			return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);

@@ -70,6 +70,8 @@ namespace MnyBank.Tests
 			form.Close();
 			string imported = Recorded("mnyimprt", "imported.log");
 			Assert.Equal(OfxTools.FileTypeEnum.OFXV2, OfxTools.GetFileType(imported));
+			// The file handed on is closed, not still held by the program.
+			Assert.True(Gui.Released(File.ReadAllLines(Path.Combine(records, "mnyimprt", "imported.log"))[0]));
 			Assert.Equal("0001234567A", StatementFileTests.Open(imported, null).GetAcctId(1, 0));
 
 			Directory.Delete(records, true);
@@ -82,6 +84,22 @@ namespace MnyBank.Tests
 		}
 
 		[Fact]
+		public void AVersionKeyWithoutItsFolderLeavesTheMoneyButtonOut()
+		{
+			Gui.NewUser();
+			MainForm.Main(new[] { "/SVC" });
+			foreach (string version in new[] { "14.0", "12.0" })
+			{
+				InstallMoney(version);
+				Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Money\" + version + (version == "14.0" ? @"\Setup" : ""), true)
+					.DeleteValue(version == "14.0" ? "InstallDir" : "MoneySystem");
+				MainForm form = Gui.OpenWindow(Gui.Arg("bank.ofx"));
+				Assert.False(Gui.Get<Button>(form, "buttonMoney").Visible);
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void IExplorerButtonShowsThePageThroughOfxXsl()
 		{
 			Gui.NewUser();
@@ -91,7 +109,9 @@ namespace MnyBank.Tests
 			Gui.Click(form, "ButtonIEClick");
 			form.Close();
 
-			string page = File.ReadAllText(Recorded("iexplore", "shown.log"));
+			string shown = Recorded("iexplore", "shown.log");
+			Assert.True(Gui.Released(Path.ChangeExtension(shown, ".xml")));
+			string page = File.ReadAllText(shown);
 			Assert.Contains("ofc.css", page);
 			Assert.Contains("0001234567A", page);
 			Assert.Contains("4970123412341234", page);

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Setup.Tools;
@@ -38,6 +39,26 @@ namespace MnyBank.Tests
 			Assert.False(settings.IsDefault);
 			Assert.True(Setup.Tools.Setup.IsValidXml(settings.Config, "Custom", "ConfigXsd"));
 			Assert.Equal("%DEFAULT%", ZalveVex.OfxConfig.Tools.LoadConfig(settings.Config).ACCOUNTS[0].ACCTID);
+		}
+
+		[Fact]
+		public void FirstRunWithAnInvalidConfigKeepsTheAccountButtonsOffAndListsRawIds()
+		{
+			Gui.NewUser();
+			Directory.CreateDirectory(Gui.UserFolder);
+			File.WriteAllText(Path.Combine(Gui.UserFolder, "Config.xml"), "<CONFIG><WRONG/></CONFIG>");
+			bool[] buttons = null;
+			object listed = null;
+			Gui.WhenDialogShows(options =>
+			{
+				buttons = new[] { "buttonAdd", "buttonEdit", "buttonDelete" }.Select(b => Gui.Get<Button>(options, b).Enabled).ToArray();
+				Gui.Click(options, "ButtonOkClick");
+				Gui.WhenShown<MainForm>(main => { listed = main.comboBoxAcct.Items[0]; main.Close(); });
+			});
+			MainForm.Main(new[] { Gui.Arg("bank.ofx") });
+
+			Assert.Equal(new[] { false, false, false }, buttons);
+			Assert.Equal("30004 01234 0001234567A", listed);
 		}
 
 		[Fact]
@@ -79,6 +100,17 @@ namespace MnyBank.Tests
 			DataTable rows = Gui.Get<DataView>(form, "dataView1").Table;
 			Assert.Equal(1, rows.Rows.Count);
 			Assert.Equal(-19.90, (double)rows.Rows[0]["TRNAMT"]);
+			Assert.True(Gui.Get<Button>(form, "buttonEdit").Enabled);
+
+			// A file without statements lists nothing, so there is nothing to edit.
+			string signon = Gui.TempFile(".ofx");
+			string text = File.ReadAllText(StatementFileTests.Data("bank.ofx"));
+			File.WriteAllText(signon, text.Substring(0, text.IndexOf("<BANKMSGSRSV1>")) + "</OFX>\n");
+			Gui.Get<OpenFileDialog>(form, "openFileDialog1").FileName = signon;
+			Gui.WhenDialogShows(Gui.AcceptDialog);
+			Gui.Click(form, "MenuOpenClick");
+			Assert.Empty(form.comboBoxAcct.Items);
+			Assert.False(Gui.Get<Button>(form, "buttonEdit").Enabled);
 			form.Close();
 		}
 
@@ -116,6 +148,7 @@ namespace MnyBank.Tests
 			Gui.WhenDialogShows(Gui.AcceptDialog);
 			Gui.Click(form, "MenuSaveClick");
 			Assert.Equal(ZalveVex.Ofx.Tools.FileTypeEnum.OFXV2, ZalveVex.Ofx.Tools.GetFileType(saved));
+			Assert.True(Gui.Released(saved));
 
 			string[] exts = { ".ofx", ".ofx", ".ofc", ".xml" };
 			string[] files = new string[4];
@@ -130,6 +163,7 @@ namespace MnyBank.Tests
 			form.Close();
 
 			Assert.Equal(ZalveVex.Ofx.Tools.FileTypeEnum.OFXV2, ZalveVex.Ofx.Tools.GetFileType(files[0]));
+			Assert.True(Gui.Released(files[0]));
 			Assert.Equal(ZalveVex.Ofx.Tools.FileTypeEnum.OFXV1, ZalveVex.Ofx.Tools.GetFileType(files[1]));
 			Assert.Equal(ZalveVex.Ofx.Tools.FileTypeEnum.OFCVX, ZalveVex.Ofx.Tools.GetFileType(files[2]));
 			Assert.Contains("<Workbook", File.ReadAllText(files[3]));

@@ -187,20 +187,23 @@ namespace MnyBank.Tests
 			{
 				DataTable rows = Gui.Get<DataTable>(editor, "TableName");
 				rows.Rows[0]["NAME"] = "EPICERIE";
-				IDataObject dropped = new DataObject(DataFormats.Text, "DEBIT\t15/01/2024\t\t\t-5.00\t\t\t\t\t\tKIOSQUE\tJournal\n");
+				// CRLF text with a blank line, and an unset MEMO as the grid copies it.
+				IDataObject dropped = new DataObject(DataFormats.Text, "DEBIT\t15/01/2024\t\t\t-5.00\t\t\t\t\t\tKIOSQUE\tJournal\r\n\r\n"
+					+ "CREDIT\t16/01/2024\t\t\t2.00\t\t\t\t\t\tVENTE\t(null)\r\n");
 				Gui.Call(editor, "DataGrid1DragDrop", null, new DragEventArgs(dropped, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
 				Gui.ClickToolBar(editor, 0);
 			});
 			Gui.Click(main, "ButtonEditClick");
 
 			DataTable shown = Gui.Get<DataView>(main, "dataView1").Table;
-			Assert.Equal(3, shown.Rows.Count);
+			Assert.Equal(4, shown.Rows.Count);
 			Assert.Equal("EPICERIE", shown.Rows[0]["NAME"]);
 			Assert.Equal("KIOSQUE", shown.Rows[2]["NAME"]);
 			StatementTransaction added = main.Ofx.GetBankTransactionList(1, 0).STMTTRN[2];
 			Assert.Equal("20240115", added.DTPOSTED);
 			Assert.Equal("-5.00", added.TRNAMT);
 			Assert.Equal("Journal", added.MEMO);
+			Assert.Null(main.Ofx.GetBankTransactionList(1, 0).STMTTRN[3].MEMO);
 
 			Gui.WhenDialogShows(editor =>
 			{

@@ -39,6 +39,14 @@ namespace MnyBank.Tests
 			return ((StatementTransactionResponse)((BankResponseMessageSetV1)ofx.Items[index]).Items[0]).STMTRS;
 		}
 
+		/// <summary>A sample file with one text replaced, in the temporary folder.</summary>
+		static string Edited(string name, string text, string replacement)
+		{
+			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + Path.GetExtension(name));
+			File.WriteAllText(path, File.ReadAllText(Data(name)).Replace(text, replacement));
+			return path;
+		}
+
 		static string Written(Action<TextWriter> write, string ext)
 		{
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ext);
@@ -119,6 +127,14 @@ namespace MnyBank.Tests
 			Assert.Equal(new[] { "-12.50", "-80.00" }, trns.Select(t => t.TRNAMT));
 			Assert.Equal(TransactionEnum.CHECK, trns[1].TRNTYPE);
 			Assert.Equal("1234567", trns[1].CHECKNUM);
+			Assert.Equal(CurrencyEnum.EUR, bank.CURDEF);
+
+			// An amount without decimals stays as it is, and the file's currency is kept.
+			string dollars = Edited("bank.ofc", "<TRNAMT>-12.5\n", "<TRNAMT>5\n");
+			File.WriteAllText(dollars, File.ReadAllText(dollars).Replace("<STMTRS>\n", "<STMTRS>\n<CURDEF>USD\n"));
+			bank = Bank(Open(dollars, Config()), 1);
+			Assert.Equal("5", bank.BANKTRANLIST.STMTTRN[0].TRNAMT);
+			Assert.Equal(CurrencyEnum.USD, bank.CURDEF);
 		}
 
 		[Fact]
@@ -137,6 +153,10 @@ namespace MnyBank.Tests
 			Assert.Equal(TransactionEnum.CREDIT, trns[1].TRNTYPE);
 			Assert.Equal("VIREMENT RECU", trns[1].NAME_PAYEE);
 			Assert.Equal("20240305", bank.BANKTRANLIST.DTSTART);
+
+			// A date line in none of the handled forms leaves the statement dates as they were.
+			string odd = Edited("bank.qif", "D07/03/2024", "D3/13/2024");
+			Assert.Equal("20240305", Bank(Open(odd, Config()), 1).BANKTRANLIST.DTSTART);
 		}
 
 		[Fact]
@@ -176,6 +196,8 @@ namespace MnyBank.Tests
 			string file = Written(w => serializer.WriteOfxV1(w), ".ofx");
 
 			Assert.Equal(OfxTools.FileTypeEnum.OFXV1, OfxTools.GetFileType(file));
+			// A blank line ends the header.
+			Assert.Contains("NEWFILEUID:NONE\r\n\r\n<OFX>", File.ReadAllText(file));
 			OfxProtocole back = Open(file, Config());
 			Assert.Equal("0001234567A", back.GetAcctId(1, 0));
 			Assert.Equal(AccountEnum.SAVINGS, Bank(back, 1).BANKACCTFROM.ACCTTYPE);
@@ -188,6 +210,8 @@ namespace MnyBank.Tests
 		{
 			OfxProtocole ofx = Open(Data("bank.ofx"), Config());
 			Bank(ofx, 1).BANKACCTFROM.ACCTTYPE = AccountEnum.MONEYMRKT;
+			// A message set without statements writes none.
+			((CreditcardResponseMessageSetV1)ofx.Items[2]).Items = null;
 			OfcSerializer serializer = new OfcSerializer();
 			serializer.Ofx = ofx;
 			string file = Written(w => serializer.WriteOfc(w), ".ofc");
@@ -205,8 +229,10 @@ namespace MnyBank.Tests
 		public void ExcelWriterListsEveryAccountAndTransaction()
 		{
 			OfxProtocole ofx = Open(Data("bank.ofx"), Config());
+			ofx.GetBankTransactionList(1, 0).STMTTRN[0].MEMO = "Courses & <frais>";
 			string file = Written(w => new ExcelSerializer(ofx).WriteExcel(w), ".xml");
 
+			new System.Xml.XmlDocument().Load(file);
 			string text = File.ReadAllText(file);
 			Assert.Contains("ss:Name=\"30004012340001234567A\"", text);
 			Assert.Contains("LIBRAIRIE", text);
