@@ -75,8 +75,7 @@ namespace MnyBank.Tests
 
 			// An account read without a branch id keeps its transactions.
 			settings.Archive = archive;
-			string noBranch = Gui.TempFile(".ofc");
-			File.WriteAllText(noBranch, File.ReadAllText(StatementFileTests.Data("bank.ofc")).Replace("<BRANCHID>00550\n", ""));
+			string noBranch = StatementFileTests.Edited("bank.ofc", "<BRANCHID>00550\n", "");
 			Batch.TrtBatch(settings, noBranch, output, true, "OFXV2");
 			Assert.Equal(4, Transactions(ZalveVex.Ofx.Tools.ReadMdbFile(archive)));
 		}

@@ -40,7 +40,7 @@ namespace MnyBank.Tests
 		}
 
 		/// <summary>A sample file with one text replaced, in the temporary folder.</summary>
-		static string Edited(string name, string text, string replacement)
+		public static string Edited(string name, string text, string replacement)
 		{
 			string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + Path.GetExtension(name));
 			File.WriteAllText(path, File.ReadAllText(Data(name)).Replace(text, replacement));
