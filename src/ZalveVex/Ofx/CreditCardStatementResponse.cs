@@ -132,7 +132,7 @@ namespace ZalveVex.Ofx
 			OfxDbConnection.Open();
 
 			OleDbCommand OleDbCommand = new OleDbCommand("SELECT Count(*) AS NBENREG FROM BANKACCTFROM WHERE (((BANKACCTFROM.ACCTID)=@ACCTID));", OfxDbConnection);
-			OleDbCommand.Parameters.Add(new OleDbParameter("@ACCTID", (object)this.CCACCTFROM.ACCTID ?? ""));
+			OleDbCommand.Parameters.Add(new OleDbParameter("@ACCTID", this.CCACCTFROM.ACCTID ?? ""));
 
 			try
 			{
@@ -152,7 +152,7 @@ namespace ZalveVex.Ofx
 				OleDbCommand.Parameters.Add(new OleDbParameter("@BANKID", ""));
 				OleDbCommand.Parameters.Add(new OleDbParameter("@BRANCHID", ""));
 				OleDbCommand.Parameters.Add(new OleDbParameter("@ACCTID", this.CCACCTFROM.ACCTID));
-				OleDbCommand.Parameters.Add(new OleDbParameter("@ACCTTYPE", (object)255));
+				OleDbCommand.Parameters.Add(new OleDbParameter("@ACCTTYPE", 255));
 				OleDbCommand.Parameters.Add(new OleDbParameter("@LEDGERBAL", this.LEDGERBAL.GetBalAmt()));
 				if ((this.AVAILBAL != null) && (this.AVAILBAL.BALAMT != null))
 				{
@@ -195,7 +195,7 @@ namespace ZalveVex.Ofx
 
 			BankAcctFrom = 0;
 			OleDbCommand = new OleDbCommand("SELECT BANKACCTFROM FROM BANKACCTFROM WHERE (((BANKACCTFROM.ACCTID)=@ACCTID));", OfxDbConnection);
-			OleDbCommand.Parameters.Add(new OleDbParameter("@ACCTID", (object)this.CCACCTFROM.ACCTID ?? ""));
+			OleDbCommand.Parameters.Add(new OleDbParameter("@ACCTID", this.CCACCTFROM.ACCTID ?? ""));
 
 			try
 			{
@@ -222,8 +222,8 @@ namespace ZalveVex.Ofx
 			{
 				OleDbCommand = new OleDbCommand("SELECT Count(*) AS NBENREG FROM STMTTRN WHERE (((STMTTRN.BANKACCTFROM)=@BANKACCTFROM" +
 										")AND((STMTTRN.FITID)=@FITID));", OfxDbConnection);
-				OleDbCommand.Parameters.Add(new OleDbParameter("@BANKACCTFROM", (object)BankAcctFrom));
-				OleDbCommand.Parameters.Add(new OleDbParameter("@FITID", (object)StatementTransaction.FITID ?? ""));
+				OleDbCommand.Parameters.Add(new OleDbParameter("@BANKACCTFROM", BankAcctFrom));
+				OleDbCommand.Parameters.Add(new OleDbParameter("@FITID", StatementTransaction.FITID ?? ""));
 				try
 				{
 					if ((int)OleDbCommand.ExecuteScalar() > 0)

@@ -726,18 +726,8 @@ namespace ZalveVex.Ofx
                 _stringid += "@";
                 if (this.MEMO != null)
                     _stringid += this.MEMO;
-                string[] cs = new string[9];
-                string str0 = Tools.String2Cs(_stringid);
-                cs[0] = Tools.String2Cs(str0);
-                cs[1] = " ";
-                cs[2] = str0;
-                cs[3] = " ";
-                cs[4] = _id;
-                cs[5] = " ";
-                cs[6] = this.DTPOSTED;
-                cs[7] = " ";
-                cs[8] = this.TRNAMT.Replace(".", "");
-                FITID = string.Concat(cs);
+                string checksum = Tools.String2Cs(_stringid);
+                FITID = Tools.String2Cs(checksum) + " " + checksum + " " + _id + " " + this.DTPOSTED + " " + this.TRNAMT.Replace(".", "");
             }
             // Entries are tried in order against the start of the rebuilt FITID. A later matching
             // entry overwrites an earlier one. "%DEFAULT%" applies only while CHECKNUM is still
@@ -754,7 +744,7 @@ namespace ZalveVex.Ofx
                         else
                             this.CHECKNUM = z.Valuec;
                     }
-                    else if (Convert.ToString(z.Code).Equals("%DEFAULT%") && this.CHECKNUM == null)
+                    else if (z.Code.Equals("%DEFAULT%") && this.CHECKNUM == null)
                     {
                         if (z.Valuec.Equals("%TRNTYPE%"))
                             this.CHECKNUM = this.TRNTYPE.ToString();
@@ -776,7 +766,7 @@ namespace ZalveVex.Ofx
                         this.MEMO = (string)this.NAME_PAYEE;
                         this.NAME_PAYEE = z.Valuec;
                     }
-                    else if (Convert.ToString(z.Code).Equals("%DEFAULT%"))
+                    else if (z.Code.Equals("%DEFAULT%"))
                     {
                       if (this.MEMO==null)  
                         switch(z.Valuec)
@@ -796,14 +786,13 @@ namespace ZalveVex.Ofx
                 }
             }
             
-            string inp1 = (string)this.NAME_PAYEE;
+            string name = (string)this.NAME_PAYEE;
             // A name such as "CHQ.0123" becomes CHECKNUM "0123" with type CHECK. The name is read
             // through the getter, so it is cut to 32 characters first. The return skips the pass
             // below.
-            if (inp1 != null && inp1.StartsWith("CHQ."))
+            if (name != null && name.StartsWith("CHQ."))
             {
-                inp1 =(string)this.NAME_PAYEE;
-                this.CHECKNUM = inp1.Substring(4, inp1.Length - 4);
+                this.CHECKNUM = name.Substring(4, name.Length - 4);
                 this.TRNTYPE = Ofx.TransactionEnum.CHECK;
                 return;
             }
@@ -821,7 +810,7 @@ namespace ZalveVex.Ofx
                         else
                             this.CHECKNUM = z.Valuec;
                     }
-                    else if (Convert.ToString(z.Code).Equals("%DEFAULT%") && this.CHECKNUM == null)
+                    else if (z.Code.Equals("%DEFAULT%") && this.CHECKNUM == null)
                     {
                         if (z.Valuec.Equals("%TRNTYPE%"))
                             this.CHECKNUM = this.TRNTYPE.ToString();
@@ -963,18 +952,8 @@ namespace ZalveVex.Ofx
                 // The result is "<String2Cs of sum> <sum> <_id> <DTPOSTED> <amount without '.'>".
                 // The first token is what the split check above looks for, so a rebuilt FITID is
                 // not rebuilt again.
-                string[] cs = new string[9];
-                string str0 = Tools.String2Cs(_stringid);
-                cs[0] = Tools.String2Cs(str0);
-                cs[1] = " ";
-                cs[2] = str0;
-                cs[3] = " ";
-                cs[4] = _id;
-                cs[5] = " ";
-                cs[6] = this.DTPOSTED;
-                cs[7] = " ";
-                cs[8] = this.TRNAMT.Replace(".", "");
-                FITID = string.Concat(cs);
+                string checksum = Tools.String2Cs(_stringid);
+                FITID = Tools.String2Cs(checksum) + " " + checksum + " " + _id + " " + this.DTPOSTED + " " + this.TRNAMT.Replace(".", "");
             }
         }
 
@@ -985,48 +964,48 @@ namespace ZalveVex.Ofx
             // Both lookup tables are static and built on first use, then shared by all instances.
             if (OfcTables.TrnTypeCodes == null)
             {
-                System.Collections.Hashtable hashtable = new System.Collections.Hashtable(28, 0.5f);
+                System.Collections.Hashtable trnTypeCodes = new System.Collections.Hashtable(28, 0.5f);
 
-                hashtable.Add("0", (int)OfcCode.TRNTYPE_Crédito_0);
-                hashtable.Add("1", (int)OfcCode.TRNTYPE_Débito_1);
-                hashtable.Add("2", (int)OfcCode.TRNTYPE_Débito_Ordinário_2);
-                hashtable.Add("3", (int)OfcCode.TRNTYPE_Taxa_3);
-                hashtable.Add("4", (int)OfcCode.TRNTYPE_Taxa_de_Serviço_4);
-                hashtable.Add("5", (int)OfcCode.TRNTYPE_Depósito_Efetivado_5);
-                hashtable.Add("6", (int)OfcCode.TRNTYPE_Saque_6);
-                hashtable.Add("7", (int)OfcCode.TRNTYPE_Transferência_7);
-                hashtable.Add("8", (int)OfcCode.TRNTYPE_Cheque_8);
-                hashtable.Add("9", (int)OfcCode.TRNTYPE_Pagamento_9);
-                hashtable.Add("10", (int)OfcCode.TRNTYPE_Outros_Númerários_Espécie_10);
-                hashtable.Add("11", (int)OfcCode.TRNTYPE_Depósito_Direto_11);
-                hashtable.Add("12", (int)OfcCode.TRNTYPE_Outros_12);
-                OfcTables.TrnTypeCodes = hashtable;
+                trnTypeCodes.Add("0", (int)OfcCode.TRNTYPE_Crédito_0);
+                trnTypeCodes.Add("1", (int)OfcCode.TRNTYPE_Débito_1);
+                trnTypeCodes.Add("2", (int)OfcCode.TRNTYPE_Débito_Ordinário_2);
+                trnTypeCodes.Add("3", (int)OfcCode.TRNTYPE_Taxa_3);
+                trnTypeCodes.Add("4", (int)OfcCode.TRNTYPE_Taxa_de_Serviço_4);
+                trnTypeCodes.Add("5", (int)OfcCode.TRNTYPE_Depósito_Efetivado_5);
+                trnTypeCodes.Add("6", (int)OfcCode.TRNTYPE_Saque_6);
+                trnTypeCodes.Add("7", (int)OfcCode.TRNTYPE_Transferência_7);
+                trnTypeCodes.Add("8", (int)OfcCode.TRNTYPE_Cheque_8);
+                trnTypeCodes.Add("9", (int)OfcCode.TRNTYPE_Pagamento_9);
+                trnTypeCodes.Add("10", (int)OfcCode.TRNTYPE_Outros_Númerários_Espécie_10);
+                trnTypeCodes.Add("11", (int)OfcCode.TRNTYPE_Depósito_Direto_11);
+                trnTypeCodes.Add("12", (int)OfcCode.TRNTYPE_Outros_12);
+                OfcTables.TrnTypeCodes = trnTypeCodes;
             }
 
             if (OfcTables.TagCodes == null)
             {
-                System.Collections.Hashtable hashtable1 = new System.Collections.Hashtable(38, 0.5f);
+                System.Collections.Hashtable tagCodes = new System.Collections.Hashtable(38, 0.5f);
 
-                hashtable1.Add("/STMTTRN", (int)OfcCode.close_STMTTRN);
-                hashtable1.Add("BANKACCTTO", (int)OfcCode.BANKACCTTO);
-                hashtable1.Add("CCACCTTO", (int)OfcCode.CCACCTTO);
-                hashtable1.Add("CHECKNUM", (int)OfcCode.CHECKNUM);
-                hashtable1.Add("CHKNUM", (int)OfcCode.CHKNUM);
-                hashtable1.Add("DTPOSTED", (int)OfcCode.DTPOSTED);
-                hashtable1.Add("DTUSER", (int)OfcCode.DTUSER);
-                hashtable1.Add("FITID", (int)OfcCode.FITID);
-                hashtable1.Add("MEMO", (int)OfcCode.MEMO);
-                hashtable1.Add("NAME", (int)OfcCode.NAME_PAYEE);
-                hashtable1.Add("PAYEE", (int)OfcCode.PAYEE);
-                hashtable1.Add("ORIGCURRENCY", (int)OfcCode.ORIGCURRENCY);
-                hashtable1.Add("CURRENCY", (int)OfcCode.CURRENCY);
-                hashtable1.Add("PAYEEID", (int)OfcCode.PAYEEID);
-                hashtable1.Add("REFNUM", (int)OfcCode.REFNUM);
-                hashtable1.Add("SIC", (int)OfcCode.SIC);
-                hashtable1.Add("SRVRTID", (int)OfcCode.SRVRTID);
-                hashtable1.Add("TRNAMT", (int)OfcCode.TRNAMT);
-                hashtable1.Add("TRNTYPE", (int)OfcCode.TRNTYPE);
-                OfcTables.TagCodes = hashtable1;
+                tagCodes.Add("/STMTTRN", (int)OfcCode.close_STMTTRN);
+                tagCodes.Add("BANKACCTTO", (int)OfcCode.BANKACCTTO);
+                tagCodes.Add("CCACCTTO", (int)OfcCode.CCACCTTO);
+                tagCodes.Add("CHECKNUM", (int)OfcCode.CHECKNUM);
+                tagCodes.Add("CHKNUM", (int)OfcCode.CHKNUM);
+                tagCodes.Add("DTPOSTED", (int)OfcCode.DTPOSTED);
+                tagCodes.Add("DTUSER", (int)OfcCode.DTUSER);
+                tagCodes.Add("FITID", (int)OfcCode.FITID);
+                tagCodes.Add("MEMO", (int)OfcCode.MEMO);
+                tagCodes.Add("NAME", (int)OfcCode.NAME_PAYEE);
+                tagCodes.Add("PAYEE", (int)OfcCode.PAYEE);
+                tagCodes.Add("ORIGCURRENCY", (int)OfcCode.ORIGCURRENCY);
+                tagCodes.Add("CURRENCY", (int)OfcCode.CURRENCY);
+                tagCodes.Add("PAYEEID", (int)OfcCode.PAYEEID);
+                tagCodes.Add("REFNUM", (int)OfcCode.REFNUM);
+                tagCodes.Add("SIC", (int)OfcCode.SIC);
+                tagCodes.Add("SRVRTID", (int)OfcCode.SRVRTID);
+                tagCodes.Add("TRNAMT", (int)OfcCode.TRNAMT);
+                tagCodes.Add("TRNTYPE", (int)OfcCode.TRNTYPE);
+                OfcTables.TagCodes = tagCodes;
             }
 
             // Reads until the "/STMTTRN" line or the end of the stream. Lines the pattern does not

@@ -195,23 +195,22 @@ namespace ZalveVex.Ofx
 			{
 				return "";
 			}
-			RegistryKey ksy =
+			RegistryKey Money2005 =
 				Money.OpenSubKey("14.0");
-			if (ksy == null)
+			if (Money2005 == null)
 			{
 				return "";
 			}
 
 			// 14.0 is the code for Money2005
 			RegistryKey Setup =
-				ksy.OpenSubKey("Setup");
+				Money2005.OpenSubKey("Setup");
 			if (Setup == null)
 			{
 				return "";
 			}
 			string InstallDir = (string)
 				Setup.GetValue("InstallDir", "");
-			InstallDir.Equals("");
 			return InstallDir;
 		}
 
