@@ -21,7 +21,7 @@ namespace MnyBank
         private System.Data.DataSet dataSet1;
         private ToolBarButton toolBarButtonCancel;
 
-        DataTable TableName;
+        DataTable TableTrn;
         ZalveVex.Ofx.BankTransactionList btlField;
 
         /// <summary>
@@ -35,8 +35,8 @@ namespace MnyBank
             btlField = btl;
             // The table is a copy of the transactions, and btlField keeps the source so Save can
             // write the rows back.
-            TableName = btl.TableSTMTTRNFill(dataSet1);
-            dataGrid1.DataSource = TableName;
+            TableTrn = btl.TableSTMTTRNFill(dataSet1);
+            dataGrid1.DataSource = TableTrn;
 
         }
 
@@ -127,7 +127,7 @@ namespace MnyBank
             {
                 case 0: // Save
                         // perform save
-                    btlField.Table2STMTTRN(TableName);
+                    btlField.Table2STMTTRN(TableTrn);
                     Close();
                     break;
                 case 1: // Cancel
@@ -200,7 +200,7 @@ namespace MnyBank
                 {
                     fields = str.Split('\t');
 
-                    row = TableName.NewRow();
+                    row = TableTrn.NewRow();
                     // Type, posted date and amount are always parsed. The other columns stay unset
                     // when their field is empty or holds the literal "(null)", which the grid
                     // displays for unset values, so copied rows round-trip.
@@ -239,7 +239,7 @@ namespace MnyBank
                     {
                         row["MEMO"] = fields[11].Trim();
                     }
-                    TableName.Rows.Add(row);
+                    TableTrn.Rows.Add(row);
 
                 }
             }

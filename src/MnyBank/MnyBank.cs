@@ -279,8 +279,8 @@ namespace MnyBank
                 return;
             }
 
-            RegistryKey costumekey = basekey3.OpenSubKey(this.pgmKey);
-            if (costumekey == null)
+            RegistryKey programKey = basekey3.OpenSubKey(this.pgmKey);
+            if (programKey == null)
             {
                 setDefaults();
                 return;
@@ -288,32 +288,32 @@ namespace MnyBank
 
             // The casts assume DWORD values. A value of another registry type would throw
             // InvalidCastException here.
-            this.mainFormX = (int)costumekey.GetValue("X", 0);
-            this.mainFormY = (int)costumekey.GetValue("Y", 0);
+            this.mainFormX = (int)programKey.GetValue("X", 0);
+            this.mainFormY = (int)programKey.GetValue("Y", 0);
 
-            this.openDir = (string)costumekey.GetValue("OpenDir", "");
-            this.saveDir = (string)costumekey.GetValue("SaveDir", "");
+            this.openDir = (string)programKey.GetValue("OpenDir", "");
+            this.saveDir = (string)programKey.GetValue("SaveDir", "");
 
-            this.language = (string)costumekey.GetValue("Language", language);
+            this.language = (string)programKey.GetValue("Language", language);
             if (this.language.Equals("")) { this.language = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName; }
-            this.mainFormWidth = (int)costumekey.GetValue("Width", 392);
-            this.mainFormHeight = (int)costumekey.GetValue("Height", 300);
-            this.windowsState = (string)costumekey.GetValue("WindowState", "Normal");
+            this.mainFormWidth = (int)programKey.GetValue("Width", 392);
+            this.mainFormHeight = (int)programKey.GetValue("Height", 300);
+            this.windowsState = (string)programKey.GetValue("WindowState", "Normal");
 
-            strValue = (string)costumekey.GetValue("RunIE", "N");
+            strValue = (string)programKey.GetValue("RunIE", "N");
             // Only the exact string "O" counts as true. Any other stored text reads as false.
             if (strValue.Equals("O")) { this.runIE = true; } else { this.runIE = false; };
 
-            strValue = (string)costumekey.GetValue("RunMny", "N");
+            strValue = (string)programKey.GetValue("RunMny", "N");
             if (strValue.Equals("O")) { this.runMny = true; } else { this.runMny = false; };
 
-            strValue = (string)costumekey.GetValue("IniChk", "N");
+            strValue = (string)programKey.GetValue("IniChk", "N");
             if (strValue.Equals("O")) { this.iniChk = true; } else { this.iniChk = false; };
 
-            this.archive = (string)costumekey.GetValue("Archive", "");
-            this.config = (string)costumekey.GetValue("Config", "");
+            this.archive = (string)programKey.GetValue("Archive", "");
+            this.config = (string)programKey.GetValue("Config", "");
 
-            costumekey.Close();
+            programKey.Close();
             basekey3.Close();
             basekey2.Close();
             basekey1.Close();
@@ -523,25 +523,25 @@ namespace MnyBank
 
             if (basekey4 == null) { return ""; }
 
-            RegistryKey costumekey;
+            RegistryKey versionKey;
 
-            costumekey = basekey4.OpenSubKey("14.0");
-            if (costumekey != null) { return "14.0"; }
+            versionKey = basekey4.OpenSubKey("14.0");
+            if (versionKey != null) { return "14.0"; }
 
-            costumekey = basekey4.OpenSubKey("12.0");
-            if (costumekey != null) { return "12.0"; }
+            versionKey = basekey4.OpenSubKey("12.0");
+            if (versionKey != null) { return "12.0"; }
 
-            costumekey = basekey4.OpenSubKey("11.0");
-            if (costumekey != null) { return "11.0"; }
+            versionKey = basekey4.OpenSubKey("11.0");
+            if (versionKey != null) { return "11.0"; }
 
-            costumekey = basekey4.OpenSubKey("10.0");
-            if (costumekey != null) { return "10.0"; }
+            versionKey = basekey4.OpenSubKey("10.0");
+            if (versionKey != null) { return "10.0"; }
 
-            costumekey = basekey4.OpenSubKey("9.0");
-            if (costumekey != null) { return "9.0"; }
+            versionKey = basekey4.OpenSubKey("9.0");
+            if (versionKey != null) { return "9.0"; }
 
-            costumekey = basekey4.OpenSubKey("8.0");
-            if (costumekey != null) { return "8.0"; }
+            versionKey = basekey4.OpenSubKey("8.0");
+            if (versionKey != null) { return "8.0"; }
 
             return "";
         }
@@ -561,7 +561,7 @@ namespace MnyBank
             if (basekey3 == null) { return ""; }
 
             RegistryKey basekey4 = basekey3.OpenSubKey("Money");
-            RegistryKey basekeyX;
+            RegistryKey versionKey;
             if (basekey4 == null) { return ""; }
 
             string strDir = "";
@@ -569,11 +569,11 @@ namespace MnyBank
             switch (mnyVersion)
             { 
                 case "14.0":
-                    basekeyX = basekey4.OpenSubKey("14.0");
-                    if (basekeyX == null) { return ""; }
-                    RegistryKey basekeyS1 = basekeyX.OpenSubKey("Setup");
-                    if (basekeyS1 == null) { return ""; }
-                    strDir = (string)basekeyS1.GetValue("InstallDir");
+                    versionKey = basekey4.OpenSubKey("14.0");
+                    if (versionKey == null) { return ""; }
+                    RegistryKey setupKey = versionKey.OpenSubKey("Setup");
+                    if (setupKey == null) { return ""; }
+                    strDir = (string)setupKey.GetValue("InstallDir");
                     if (strDir == null) { return ""; }
                     mnyImport = strDir + "\\mnyimprt.exe";
                     return strDir;
@@ -582,9 +582,9 @@ namespace MnyBank
                 case "10.0": 
                 case "9.0": 
                 case "8.0": 
-                    basekeyX = basekey4.OpenSubKey(mnyVersion);
-                    if (basekeyX == null) { return ""; }
-                    strDir = (string)basekeyX.GetValue("MoneySystem");
+                    versionKey = basekey4.OpenSubKey(mnyVersion);
+                    if (versionKey == null) { return ""; }
+                    strDir = (string)versionKey.GetValue("MoneySystem");
                     if (strDir == null) { return ""; }
                     if (!strDir.EndsWith("\\")) { strDir += "\\"; }
                     mnyImport = strDir + "mnyimprt.exe";
@@ -604,45 +604,45 @@ namespace MnyBank
             // turns isDefault off for the next run.
             RegistryKey basekey2 = basekey1.OpenSubKey("Software", true);
             RegistryKey basekey3 = basekey2.CreateSubKey("Norvovex Talvotro");
-            RegistryKey costumekey = basekey3.CreateSubKey(this.pgmKey);
+            RegistryKey programKey = basekey3.CreateSubKey(this.pgmKey);
 
-            costumekey.SetValue("Language", this.language);
-            costumekey.SetValue("Width", this.mainFormWidth);
-            costumekey.SetValue("Height", this.mainFormHeight);
-            costumekey.SetValue("X", this.mainFormX);
-            costumekey.SetValue("Y", this.mainFormY);
-            costumekey.SetValue("WindowState", this.windowsState);
-            costumekey.SetValue("OpenDir", this.openDir);
-            costumekey.SetValue("SaveDir", this.saveDir);
-            costumekey.SetValue("Archive", this.archive);
-            costumekey.SetValue("Config", this.config);
+            programKey.SetValue("Language", this.language);
+            programKey.SetValue("Width", this.mainFormWidth);
+            programKey.SetValue("Height", this.mainFormHeight);
+            programKey.SetValue("X", this.mainFormX);
+            programKey.SetValue("Y", this.mainFormY);
+            programKey.SetValue("WindowState", this.windowsState);
+            programKey.SetValue("OpenDir", this.openDir);
+            programKey.SetValue("SaveDir", this.saveDir);
+            programKey.SetValue("Archive", this.archive);
+            programKey.SetValue("Config", this.config);
 
             if (this.runIE)
             {
-                costumekey.SetValue("RunIE", "O");
+                programKey.SetValue("RunIE", "O");
             }
             else
             {
-                costumekey.SetValue("RunIE", "N");
+                programKey.SetValue("RunIE", "N");
             }
             if (this.runMny)
             {
-                costumekey.SetValue("RunMny", "O");
+                programKey.SetValue("RunMny", "O");
             }
             else
             {
-                costumekey.SetValue("RunMny", "N");
+                programKey.SetValue("RunMny", "N");
             }
             if (this.iniChk)
             {
-                costumekey.SetValue("IniChk", "O");
+                programKey.SetValue("IniChk", "O");
             }
             else
             {
-                costumekey.SetValue("IniChk", "N");
+                programKey.SetValue("IniChk", "N");
             }
 
-            costumekey.Close();
+            programKey.Close();
         }
 
         public void SaveSettings(System.Windows.Forms.Form form)

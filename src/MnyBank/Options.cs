@@ -416,7 +416,7 @@ namespace MnyBank
 		{
 			// The profile form receives the shared CONFIG object, so its edits are visible here
 			// and are saved to disk right after.
-			ProfileForm myform=new ProfileForm((CONFIG)this.configField, this.comboBoxAccounts.SelectedIndex, this.language);
+			ProfileForm myform=new ProfileForm(this.configField, this.comboBoxAccounts.SelectedIndex, this.language);
 			myform.ShowDialog();
 			this.WriteConfig();
 		}
@@ -494,7 +494,7 @@ namespace MnyBank
 
 		private void ButtonDeleteClick(object sender, System.EventArgs e)
 		{
-			DelAcctForm myform=new DelAcctForm((CONFIG)this.configField, this.comboBoxAccounts.SelectedIndex);
+			DelAcctForm myform=new DelAcctForm(this.configField, this.comboBoxAccounts.SelectedIndex);
 			myform.ShowDialog();
 			this.LoadProfiles();
 			// After a deletion the first entry is selected and the file is rewritten.

@@ -185,7 +185,7 @@ namespace MnyBank.Tests
 
 			Gui.WhenDialogShows(editor =>
 			{
-				DataTable rows = Gui.Get<DataTable>(editor, "TableName");
+				DataTable rows = Gui.Get<DataTable>(editor, "TableTrn");
 				rows.Rows[0]["NAME"] = "EPICERIE";
 				// CRLF text with a blank line, and an unset MEMO as the grid copies it.
 				IDataObject dropped = new DataObject(DataFormats.Text, "DEBIT\t15/01/2024\t\t\t-5.00\t\t\t\t\t\tKIOSQUE\tJournal\r\n\r\n"
@@ -207,7 +207,7 @@ namespace MnyBank.Tests
 
 			Gui.WhenDialogShows(editor =>
 			{
-				Gui.Get<DataTable>(editor, "TableName").Rows[0]["NAME"] = "OTHER";
+				Gui.Get<DataTable>(editor, "TableTrn").Rows[0]["NAME"] = "OTHER";
 				Gui.ClickToolBar(editor, 1);
 			});
 			Gui.Click(main, "ButtonEditClick");
