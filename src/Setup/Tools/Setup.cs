@@ -85,12 +85,12 @@ namespace Setup.Tools
 
 		public static string GetProductName()
 		{
-			return (System.Reflection.Assembly.GetExecutingAssembly()).GetName().Name.ToString();
+			return System.Reflection.Assembly.GetExecutingAssembly().GetName().Name;
 		}
 
 		public static string GetProductVersion()
 		{
-			return (System.Reflection.Assembly.GetExecutingAssembly()).GetName().Version.ToString();
+			return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 		}
 		#region resource file
 		/// <summary>
@@ -244,9 +244,9 @@ namespace Setup.Tools
 						// value.
 						if (args[i].IndexOf(':')>0)
 						{
-							int ctemp = args[i].IndexOf(':');
+							int colon = args[i].IndexOf(':');
 							// Keys are upper-cased and values kept as typed.
-							parms.Add(new Param (args[i].Substring(1,ctemp-1).ToUpper(), args[i].Substring(ctemp + 1)));
+							parms.Add(new Param (args[i].Substring(1,colon-1).ToUpper(), args[i].Substring(colon + 1)));
 						}
 						else
 						{
